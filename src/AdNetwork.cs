@@ -1,0 +1,5 @@
+public enum AdNetwork
+{
+	EMPTY,
+	ADMOB
+}

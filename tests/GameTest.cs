@@ -1,0 +1,53 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the host does: the engine cleared, the scenes registered, scene 0 loaded and
+/// run on into the menu.
+/// </summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		Engine.Open(0);
+		Engine.Frame(2);
+	}
+
+	protected static GameObject Obj(string name)
+	{
+		return Engine.Objects.First(g => g.name == name);
+	}
+
+	protected static T Get<T>(string name) where T : Component
+	{
+		return Obj(name).GetComponent<T>();
+	}
+
+	protected static bool Active(string name)
+	{
+		return Obj(name).activeInHierarchy;
+	}
+
+	/// <summary>A button press or a message to an active object, then a frame.</summary>
+	protected static void Send(string name, string method, object value = null)
+	{
+		Assert.True(Active(name), name + " is not active");
+		Obj(name).SendMessage(method, value, SendMessageOptions.RequireReceiver);
+		Engine.Frame();
+	}
+
+	protected static int Printed(string text)
+	{
+		return Engine.Printed.Count(line => line.Contains(text));
+	}
+
+	protected static string Text(string name)
+	{
+		return Get<UnityEngine.UI.Text>(name).text;
+	}
+}
