@@ -224,7 +224,7 @@ public static class Scenes
 			GameObject hostage = Objective<Hostage>("Hostage" + i, content, new Vector3(0, 0, -150), innerMap.gameObject);
 			hostage.GetComponent<Hostage>().StopDistance = 2;
 			hostage.AddComponent<Animator>();
-			hostage.AddComponent<UnityEngine.AI.NavMeshAgent>();
+			hostage.AddComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance = 2;
 			GameObject task = counter.Tasks[i - 1] = Objective<WeaponPicker>("BombTask" + i, container, new Vector3(30, 0, 30), innerMap.gameObject);
 			task.tag = "Bomb";
 			task.GetComponent<WeaponPicker>().pickweaponindex = 8;

@@ -50,4 +50,23 @@ public abstract class GameTest
 	{
 		return Get<UnityEngine.UI.Text>(name).text;
 	}
+
+	/// <summary>From the menu into level N of the game, through its objective panel.</summary>
+	protected static void Play(int level, bool start = true)
+	{
+		PlayerPrefs.SetInt("LevelNumber", level);
+		Send("SceneLoader", "PlayBtnClick");
+		Engine.Frame(40);
+		if (start) Send("UIController", "ObjectstartBtnClikck");
+	}
+
+	protected static void Kill(int from, int to)
+	{
+		for (int i = from; i <= to; i++) Send("Enemy" + i, "Damage", 100f);
+	}
+
+	protected static void Touch(string name)
+	{
+		Send(name, "OnTriggerEnter", Get<Collider>("Player"));
+	}
 }

@@ -126,10 +126,10 @@ namespace UnityEngine
 
 namespace UnityEngine.AI
 {
-	/// <summary>Moves its object straight toward the destination at speed each frame.</summary>
+	/// <summary>Moves its object straight toward the destination at speed each frame, stopping within stoppingDistance.</summary>
 	public class NavMeshAgent : Behaviour
 	{
-		public float speed = 3.5f;
+		public float speed = 3.5f, stoppingDistance;
 		public Vector3 destination;
 		bool moving;
 
@@ -144,8 +144,8 @@ namespace UnityEngine.AI
 		{
 			if (!moving) return;
 			Vector3 way = destination - transform.position;
-			float step = speed * Time.deltaTime;
-			transform.position = way.magnitude <= step ? destination : transform.position + way.normalized * step;
+			float step = Mathf.Min(speed * Time.deltaTime, way.magnitude - stoppingDistance);
+			if (step > 0) transform.position = transform.position + way.normalized * step;
 		}
 	}
 }

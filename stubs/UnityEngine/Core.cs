@@ -51,6 +51,7 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static float Lerp(float a, float b, float t) { t = Math.Max(0, Math.Min(1, t)); return a + (b - a) * t; }
 
 		/// <summary>Smooth value noise in 0..1: lattice values eased together.</summary>
