@@ -51,12 +51,13 @@ public abstract class GameTest
 		return Get<UnityEngine.UI.Text>(name).text;
 	}
 
-	/// <summary>From the menu into level N of the game, through its objective panel.</summary>
+	/// <summary>From the menu into level N of the game with the equipped weapon, through its objective panel.</summary>
 	protected static void Play(int level, bool start = true)
 	{
-		PlayerPrefs.SetInt("LevelNumber", level);
-		Send("SceneLoader", "PlayBtnClick");
-		Engine.Frame(40);
+		Send("MainMenu", "PlayButtonClick");
+		Send("LevelPanel", "LevelIndex", level);
+		Send("WeaponPanel", "EquipButtonClick");
+		Engine.Frame(44);
 		if (start) Send("UIController", "ObjectstartBtnClikck");
 	}
 
