@@ -79,6 +79,8 @@ public class RuleTests : GameTest
 		Send("WeaponPanel", "PurchaseBtnClick");
 		Assert.Equal(0, StoreController.Instance.totalScore);
 		Assert.Equal(1, PlayerPrefs.GetInt("Weapon_2"));
+		Send("WeaponPanel", "BackBtnClick");
+		Assert.True(Active("LevelPanel"));
 	}
 
 	[Fact]
