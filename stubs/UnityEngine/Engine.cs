@@ -65,12 +65,7 @@ namespace UnityEngine
 		public static void Open(int index)
 		{
 			pendingScene = -1;
-			foreach (GameObject go in objects.ToList())
-			{
-				Transform root = go.transform;
-				while (root.parent) root = root.parent;
-				if (!root.gameObject.kept) Kill(go);
-			}
+			foreach (GameObject root in objects.Where(g => !g.transform.parent && !g.kept).ToList()) Kill(root);
 			SceneName = scenes[index].Key;
 			building = true;
 			try { scenes[index].Value(); }
@@ -102,11 +97,11 @@ namespace UnityEngine
 			{
 				foreach (Coroutine co in m.coroutines.ToList())
 					if (m.coroutines.Contains(co) && co.frame < frameCount && Time.time >= co.until && m.gameObject.activeInHierarchy) Step(co);
-				for (int i = 0; i < m.invokes.Count && m.gameObject.activeInHierarchy; i++)
-					if (Time.time >= m.invokes[i][0])
+				foreach (Invocation call in m.invokes.ToList())
+					if (Time.time >= call.next && m.gameObject.activeInHierarchy)
 					{
-						m.invokes[i][0] += m.invokes[i][1];
-						Call(m, m.invokeNames[i]);
+						call.next += call.rate;
+						Call(m, call.method);
 					}
 			}
 			foreach (AsyncOperation op in loads.ToList()) op.Advance();

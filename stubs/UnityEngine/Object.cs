@@ -168,18 +168,22 @@ namespace UnityEngine
 		internal int frame;
 	}
 
+	internal class Invocation
+	{
+		internal string method;
+		internal float next, rate;
+	}
+
 	public class MonoBehaviour : Behaviour
 	{
 		internal List<Coroutine> coroutines = new List<Coroutine>();
-		internal List<float[]> invokes = new List<float[]>();
-		internal List<string> invokeNames = new List<string>();
+		internal List<Invocation> invokes = new List<Invocation>();
 
 		internal override void Restart()
 		{
 			base.Restart();
 			coroutines = new List<Coroutine>();
-			invokes = new List<float[]>();
-			invokeNames = new List<string>();
+			invokes = new List<Invocation>();
 		}
 
 		public static void print(object message) { Debug.Log(message); }
@@ -207,8 +211,7 @@ namespace UnityEngine
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			invokeNames.Add(methodName);
-			invokes.Add(new float[] { Time.time + time, repeatRate });
+			invokes.Add(new Invocation { method = methodName, next = Time.time + time, rate = repeatRate });
 		}
 	}
 
