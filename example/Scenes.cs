@@ -183,6 +183,7 @@ public static class Scenes
 		marker.MarkerIcon = Obj(name + " icon", innerMap, false).AddComponent<RectTransform>();
 		marker.MarkerArrow = Obj(name + " arrow", innerMap, false).AddComponent<MapArrow>();
 		marker.MarkerArrow.gameObject.AddComponent<RectTransform>();
+		marker.InnerMap = innerMap.GetComponent<InnerMap>();
 		foreach (string clip in new[] { "buzzerClip", "WeaponPickSound", "BookPickSound", "PlayerFowllowClip" })
 			if (typeof(T).GetField(clip) != null) Wire(script, clip, Clip(clip, 1));
 		return go;

@@ -83,6 +83,7 @@ public class GamePlayUIController : MonoBehaviour
     }
     public void HomeBtClick()
     {
+        Time.timeScale = 1;
         LoadingPanelBack.SetActive(true);
         PausePanel.SetActive(false);
         levelFailedPanel.SetActive(false);
@@ -90,6 +91,7 @@ public class GamePlayUIController : MonoBehaviour
     }
     public void NextLevelButton()
     {
+        Time.timeScale = 1;
         LoadingPanelBack.SetActive(true);
     }
     public void LevelFailMethod()

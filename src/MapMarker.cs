@@ -8,14 +8,13 @@ public class MapMarker : MonoBehaviour
 	public bool isActive = true;
 	public RectTransform MarkerIcon;
 	public MapArrow MarkerArrow;
+	public InnerMap InnerMap;
 	public float scale = 1f;
 
-	private InnerMap _InnerMap;
 	private GameObject _Player;
 
 	void Start()
 	{
-		_InnerMap = FindObjectOfType(typeof(InnerMap)) as InnerMap;
 		_Player = GameObject.FindGameObjectWithTag("Player");
 	}
 
@@ -29,7 +28,7 @@ public class MapMarker : MonoBehaviour
 		}
 		Vector3 offset = transform.position - _Player.transform.position;
 		Vector3 mapPosition = new Vector3(offset.x * scale, offset.z * scale, 0);
-		float radius = _InnerMap.getMapRadius();
+		float radius = InnerMap.getMapRadius();
 		bool inside = mapPosition.magnitude <= radius;
 		MarkerIcon.gameObject.SetActive(inside);
 		MarkerArrow.gameObject.SetActive(!inside);

@@ -38,9 +38,12 @@ public class weaponselector : MonoBehaviour
 		AIM.SetActive(show);
 	}
 
-	public void PickAmmo(int index, int amount)
+	/// <summary>
+	/// Adds clips of rounds to the weapon in hand.
+	/// </summary>
+	public void PickAmmo(int clips, int rounds)
 	{
-		ammo[index] += amount;
+		ammo[currentWeapon] += clips * rounds;
 	}
 
 	/// <summary>

@@ -155,9 +155,11 @@ public class GameJobTests : GameTest
 		Send("UIController", "ReplayBtnClick");
 		Engine.Frame(4);
 		Assert.Equal(2, Printed("gamename:UIController"));
+		Send("UIController", "PauseBtnClick");
 		Send("UIController", "HomeBtClick");
 		Engine.Frame(4);
 		Assert.Equal("menu", Engine.SceneName);
+		Assert.True(Get<AudioSource>("BGMusic").isPlaying);
 	}
 
 	[Fact]
@@ -180,6 +182,9 @@ public class GameJobTests : GameTest
 		Engine.Frame(4);
 		Assert.True(Active("LevelPanel"));
 		Assert.True(Get<UnityEngine.UI.Button>("Level2").interactable);
+		Assert.True(Get<AudioSource>("BGMusic").isPlaying);
+		Engine.Frame(150);
+		Assert.Equal("game ad 2", Get<UnityEngine.UI.Image>("GameAds").sprite.name);
 	}
 
 	[Fact]
@@ -242,9 +247,10 @@ public class GameJobTests : GameTest
 		Send("Controls", "ResetInput");
 		Assert.False(controls.isFirePressed || controls.isZoomPressed);
 
+		int rounds = weapons.ammo[0];
 		Send("Controls", "PurchaseBullet");
 		Send("Controls", "PurchaseGernades");
-		Assert.Equal(40, weapons.ammo[1]);
+		Assert.Equal(rounds + 10, weapons.ammo[0]);
 		Engine.Frame();
 		Assert.Equal("12", Text("GrenadesText"));
 	}
@@ -309,7 +315,11 @@ public class GameJobTests : GameTest
 	[Fact]
 	public void MinimapShowsNearMarkersAndPointsAtFarOnes()
 	{
-		Play(1);
+		Play(1, false);
+		Send("UIController", "PauseBtnClick");
+		Send("UIController", "ObjectstartBtnClikck");
+		Send("UIController", "ResumeBtnClick");
+		Assert.Equal(0, Printed("Exception"));
 		Assert.True(Active("WeaponPickup1 icon"));
 		Assert.Equal(new Vector3(20, 6, 0), Obj("WeaponPickup1 icon").transform.localPosition);
 		Assert.False(Active("Hostage1 icon"));
