@@ -10,7 +10,8 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		PlayerPrefs.Load(args.Length > 0 ? args[0] : "playerprefs.txt");
+		PlayerPrefs.Load(args.FirstOrDefault(a => !a.StartsWith("--")) ?? "playerprefs.txt");
+		if (args.Contains("--offline")) Engine.Reachability = NetworkReachability.NotReachable;
 		Scenes.Register();
 		Engine.Open(0);
 		Engine.Frame(2);
@@ -47,6 +48,10 @@ public static class Program
 				break;
 			case "show":
 				Show();
+				return;
+			case "answer":
+				int number;
+				Engine.Answers[words[1]] = int.TryParse(words[2], out number) ? (object)number : words[2];
 				return;
 			case "prefs":
 				foreach (var pref in PlayerPrefs.All) Console.WriteLine("  " + pref.Key + " = " + pref.Value);
@@ -90,6 +95,7 @@ public static class Program
 	static void Show()
 	{
 		Console.WriteLine("scene " + Engine.SceneName);
+		Console.WriteLine("  AudioListener volume " + AudioListener.volume.ToString("F2") + ", quality level " + QualitySettings.GetQualityLevel());
 		foreach (GameObject go in Engine.Objects.Where(g => g.activeInHierarchy))
 		{
 			string seen = "";

@@ -9,6 +9,8 @@ using UnityEngine.UI;
 public static class Scenes
 {
 	public const int Levels = 10, WeaponCount = 9;
+	/// <summary>Each level's enemies, as many as playerPositionHoldar counts for it.</summary>
+	static readonly int[] EnemiesPerLevel = { 3, 4, 5, 4, 5, 7, 7, 8, 8, 10 };
 
 	public static void Register()
 	{
@@ -138,9 +140,9 @@ public static class Scenes
 		levels.LockImages = Enumerable.Range(1, Levels).Select(i => Picture("Lock" + i, levelPanel).gameObject).ToArray();
 
 		WeaponStore store = weaponPanel.AddComponent<WeaponStore>();
-		Wire(store, "AllWeapons", Enumerable.Range(0, WeaponCount).Select(i => new Weapon { price = 500 * i, indexofweapon = i, LockedTitle = Obj("Locked" + i, weaponPanel, false) }).ToArray());
-		store.AllWeapon3DMesh = Enumerable.Range(0, WeaponCount).Select(i => Obj("WeaponModel" + i, weaponPanel)).ToArray();
 		store.WeaponInfo = Enumerable.Range(0, WeaponCount).Select(i => Label("WeaponInfo" + i, weaponPanel, "Weapon " + i).gameObject).ToArray();
+		Wire(store, "AllWeapons", Enumerable.Range(0, WeaponCount).Select(i => new Weapon { price = 500 * i, indexofweapon = i, LockedTitle = Obj("Locked" + i, store.WeaponInfo[i], false) }).ToArray());
+		store.AllWeapon3DMesh = Enumerable.Range(0, WeaponCount).Select(i => Obj("WeaponModel" + i, weaponPanel)).ToArray();
 		store.ConfirmPurchasepanel = Obj("ConfirmPurchasePanel", weaponPanel, false);
 		store.WeaponPrice = Label("WeaponPrice", weaponPanel);
 		store.BuyButton = Obj("BuyButton", weaponPanel);
@@ -230,17 +232,17 @@ public static class Scenes
 			task.tag = "Bomb";
 			task.GetComponent<WeaponPicker>().pickweaponindex = 8;
 			task.SetActive(false);
+			for (int j = 1; j <= EnemiesPerLevel[i - 1]; j++)
+			{
+				GameObject enemy = Obj("Enemy" + j, content);
+				enemy.transform.position = new Vector3(0, 0, 8 + 2 * j);
+				enemy.AddComponent<Collider>();
+				enemy.AddComponent<UnityEngine.AI.NavMeshAgent>().stoppingDistance = 2;
+				enemy.AddComponent<AI>();
+			}
 		}
 
 		Obj("NPCRegistry", null).AddComponent<NPCRegistry>();
-		for (int i = 1; i <= Levels; i++)
-		{
-			GameObject enemy = Obj("Enemy" + i, container);
-			enemy.transform.position = new Vector3(0, 0, 8 + 2 * i);
-			enemy.AddComponent<Collider>();
-			enemy.AddComponent<UnityEngine.AI.NavMeshAgent>();
-			enemy.AddComponent<AI>();
-		}
 
 		GamePlayUIController ui = Obj("UIController", canvas).AddComponent<GamePlayUIController>();
 		ui.GamePlayPanel = hud;

@@ -20,7 +20,7 @@ public abstract class GameTest
 
 	protected static GameObject Obj(string name)
 	{
-		return Engine.Objects.First(g => g.name == name);
+		return Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).First();
 	}
 
 	protected static T Get<T>(string name) where T : Component

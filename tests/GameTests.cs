@@ -54,7 +54,7 @@ public class GameJobTests : GameTest
 		Assert.False(Active("BombTask1"));
 		Kill(2, 3);
 		Assert.True(Active("BombTask1") && Active("NotificationPanel"));
-		Assert.Equal(7, Get<NPCRegistry>("NPCRegistry").Npcs.Count);
+		Assert.Empty(Get<NPCRegistry>("NPCRegistry").Npcs);
 	}
 
 	[Fact]
@@ -87,6 +87,7 @@ public class GameJobTests : GameTest
 	public void HostageFollowsThePlayerAndStopsWithinItsDistance()
 	{
 		Play(3);
+		Touch("Hostage3");
 		Kill(1, 5);
 		Obj("Player").transform.position = new Vector3(0, 0, -140);
 		Touch("Hostage3");
@@ -94,6 +95,7 @@ public class GameJobTests : GameTest
 		Engine.Frame(150);
 		float distance = Vector3.Distance(Obj("Hostage3").transform.position, Obj("Player").transform.position);
 		Assert.InRange(distance, 1.9f, 2.01f);
+		Assert.False(Get<AudioSource>("Hostage3").isPlaying);
 	}
 
 	[Fact]
@@ -108,9 +110,12 @@ public class GameJobTests : GameTest
 		Assert.True(Active("NotificationPanel"));
 		Assert.Equal(1, Counter.TaskLeft);
 		float z = Obj("Enemy1").transform.position.z;
-		Engine.Frame(61);
+		Engine.Frame(150);
 		Assert.False(Active("NotificationPanel"));
-		Assert.True(Obj("Enemy1").transform.position.z < z);
+		Assert.Equal(1f, Obj("Enemy1").transform.position.z, 2);
+		Send("Controls", "FirePressed");
+		Engine.Frame(60);
+		Assert.Equal("0 / 3", Text("EnemiesText"));
 	}
 
 	[Fact]

@@ -215,6 +215,9 @@ public class MenuJobTests : GameTest
 		Send("WeaponPanel", "NextWeaponBtnClick");
 		Assert.Equal("500", Text("WeaponPrice"));
 		Assert.True(Active("BuyButton") && Active("Locked1"));
+		Send("WeaponPanel", "NextWeaponBtnClick");
+		Assert.True(Active("Locked2") && !Active("Locked1"));
+		Send("WeaponPanel", "PreviousWeaponBtnClick");
 
 		Send("WeaponPanel", "PurchaseBtnClick");
 		Assert.True(Active("NotEnoughCoinsPanel"));

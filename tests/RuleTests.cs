@@ -50,13 +50,11 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void NoTaskCompletesOnTheLastKillAndLaterKillsStillPay()
+	public void NoTaskCompletesOnTheLastKill()
 	{
 		Play(1);
 		Get<EnemyCounter>("EnemyCounter").TaskTotal = 0;
-		Kill(1, 4);
-		Assert.Equal(0, Get<EnemyCounter>("EnemyCounter").EnemiesLeft);
-		Assert.Equal(400, StoreController.Instance.totalScore);
+		Kill(1, 3);
 		Engine.Frame(80);
 		Assert.True(Active("LevelUpPanel"));
 	}

@@ -25,18 +25,20 @@ namespace UnityEngine
 		/// <summary>The clip last started, by Play or PlayOneShot.</summary>
 		public AudioClip playing;
 		float end = -1;
+		bool oneShot;
 
-		/// <summary>True from Play or PlayOneShot until Stop, or until the clip has played out unless it loops.</summary>
-		public bool isPlaying { get { return end >= 0 && (loop || Time.realtimeSinceStartup < end); } }
+		/// <summary>True from Play or PlayOneShot until Stop, or until the clip has played out unless Play's clip loops.</summary>
+		public bool isPlaying { get { return end >= 0 && (loop && !oneShot || Time.realtimeSinceStartup < end); } }
 
-		public void Play() { Begin(clip); }
-		public void PlayOneShot(AudioClip clip) { Begin(clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { Begin(clip); }
+		public void Play() { Begin(clip, false); }
+		public void PlayOneShot(AudioClip clip) { Begin(clip, true); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Begin(clip, true); }
 		public void Stop() { end = -1; }
 
-		void Begin(AudioClip played)
+		void Begin(AudioClip played, bool once)
 		{
 			playing = played;
+			oneShot = once;
 			end = Time.realtimeSinceStartup + (played ? played.length : 0);
 		}
 	}
