@@ -65,7 +65,10 @@ public static class Scenes
 	static void Splash()
 	{
 		MyAdManager ads = Obj("AdManager", null).AddComponent<MyAdManager>();
-		ads.adSequences = Enumerable.Range(0, 5).Select(i => new AdSequence { skipFirst = i == 0, adSequence = new[] { AdNetwork.ADMOB } }).ToArray();
+		// Sequence 0 skips its first call; the others rotate EMPTY then ADMOB and fail over to ADMOB.
+		ads.adSequences = Enumerable.Range(0, 5).Select(i => i == 0
+			? new AdSequence { skipFirst = true, adSequence = new[] { AdNetwork.ADMOB } }
+			: new AdSequence { skipFirst = false, adSequence = new[] { AdNetwork.EMPTY, AdNetwork.ADMOB }, failOver = AdNetwork.ADMOB }).ToArray();
 		ads.admobBannerID = "banner-unit";
 		ads.admobInterstitialID = "interstitial-unit";
 		Obj("Splash", null).AddComponent<LoadNextLevel>();

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -291,11 +292,12 @@ public class MenuJobTests : GameTest
 		buttons.showAdmobInit();
 		Assert.Equal(0, Printed("MyAdManager show"));
 		buttons.showAdmobInit();
-		buttons.showunityInit();
+		for (int i = 0; i < 3; i++) buttons.showunityInit();
+		Assert.Equal(new[] { "ADMOB", "EMPTY", "ADMOB", "ADMOB", "EMPTY", "ADMOB" }, Engine.Printed.Where(l => l.StartsWith("MyAdManager show ")).Select(l => l.Substring(17)));
 		buttons.showchartboostInit();
 		buttons.showunityReward();
 		buttons.showchartboostreward();
-		Assert.Equal(5, Printed("MyAdManager show ADMOB"));
+		Assert.Equal(12, Printed("MyAdManager show"));
 		MyAdManager.Instance.ShowBanner();
 		Assert.Equal(1, Printed("BannerView banner-unit LoadAd"));
 	}

@@ -131,17 +131,6 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void AdSequenceSkipsFirstRotatesAndFailsOver()
-	{
-		MyAdManager ads = MyAdManager.Instance;
-		ads.adSequences[1] = new AdSequence { skipFirst = true, failOver = AdNetwork.ADMOB, adSequence = new[] { AdNetwork.ADMOB, AdNetwork.EMPTY } };
-		for (int i = 0; i < 4; i++) ads.ShowSequence(1);
-		Assert.Equal(3, ads.adSequences[1].Count);
-		Assert.Equal(1, Printed("MyAdManager show EMPTY"));
-		Assert.Equal(3, Printed("MyAdManager show ADMOB"));
-	}
-
-	[Fact]
 	public void DeadPlayerIsNotHealedAndKeepsTheKit()
 	{
 		Play(1);
