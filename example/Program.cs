@@ -84,7 +84,7 @@ public static class Program
 		string arg = words[2];
 		if (arg.StartsWith("@"))
 		{
-			GameObject other = Engine.Objects.FirstOrDefault(g => g.name == arg.Substring(1));
+			GameObject other = Find(arg.Substring(1));
 			return type == typeof(GameObject) || !other ? (object)other : other.GetComponent(type);
 		}
 		if (type == typeof(Collision)) return new Collision { relativeVelocity = new Vector3(0, 0, float.Parse(arg, CultureInfo.InvariantCulture)) };

@@ -58,6 +58,15 @@ public class GameJobTests : GameTest
 	}
 
 	[Fact]
+	public void HostAtNamePassesTheActiveObjectOfThatName()
+	{
+		Play(4);
+		for (int i = 0; i < 20; i++) Program.Run(new[] { "Flames", "OnParticleCollision", "@Enemy4" });
+		Assert.False(Active("Enemy4"));
+		Assert.Equal("3 / 4", Text("EnemiesText"));
+	}
+
+	[Fact]
 	public void BombPickupAddsGrenadesSwitchesWeaponAndEndsTheTask()
 	{
 		Play(1);
