@@ -39,7 +39,7 @@ public class GameAds : MonoBehaviour {
         }
         else
         {
-            GameIndex=Random.Range(0, TotalAds);
+            GameIndex=Random.Range(0, TotalAds + 1);
         }
        
         Ad.sprite = AllAdsTextures[GameIndex];

@@ -95,12 +95,13 @@ public class Hostage : MonoBehaviour
     {
         if (playerReached)
         {
-            // Within StopDistance it stands facing the player in state 1. Farther away it runs in
+            // Within StopDistance it stops and faces the player in state 1. Farther away it runs in
             // state 2 and retargets the agent every frame, because the player keeps moving.
             if (Vector3.Distance(transform.position,_Player.transform.position)<= StopDistance)
             {
                 HostageAnim.SetInteger("AnimState",1);
                 transform.LookAt(_Player.transform);
+                _NavMeshAgent.ResetPath();
 
             }
             else

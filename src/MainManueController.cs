@@ -28,6 +28,7 @@ public class MainManueController : MonoBehaviour {
 		}
 	}
 	void Start(){
+		share = this;
 		// ShowLevels set to 1 opens the level panel directly and is then cleared to 0, so the jump
 		// happens once. Any value other than 0 or 1 leaves both panels as they are.
 		if(PlayerPrefs.GetInt("ShowLevels") == 1){
@@ -114,9 +115,8 @@ public class MainManueController : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-		// GetKey reports a held key, so holding Escape repeats the exit request every frame until
-		// the exit panel becomes active.
-		if (ControlFreak2.CF2Input.GetKey(KeyCode.Escape) == true) {
+		// GetKeyDown reports only the frame the key goes down, so holding Escape asks once.
+		if (ControlFreak2.CF2Input.GetKeyDown(KeyCode.Escape) == true) {
             if (!Exitpanel.activeInHierarchy) {
                 ADS.Instance.exitGame(this.gameObject.name, "CallBack_YesExit", "0");
             }

@@ -22,6 +22,7 @@ public class secretbook : MonoBehaviour {
         {
             if (!playonce)
             {
+                playonce = true;
                 EnemyCounter._instance.TaskDec();
                 // Destruction waits one second so the pickup sound on this object's AudioSource
                 // can play.

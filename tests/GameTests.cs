@@ -84,12 +84,13 @@ public class GameJobTests : GameTest
 	[Fact]
 	public void SecretBookIsTakenAndGone()
 	{
-		Play(2);
+		Play(4);
 		Kill(1, 4);
-		Touch("SecretBook2");
-		Assert.Equal(0, Counter.TaskLeft);
+		Touch("SecretBook4");
+		Touch("SecretBook4");
+		Assert.Equal(1, Counter.TaskLeft);
 		Engine.Frame(31);
-		Assert.DoesNotContain(Engine.Objects, g => g.name == "SecretBook2");
+		Assert.DoesNotContain(Engine.Objects, g => g.name == "SecretBook4");
 	}
 
 	[Fact]

@@ -58,6 +58,7 @@ public class MenuJobTests : GameTest
 		Assert.False(Active("StartPanel"));
 		Assert.False(Active("ExitButton"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ShowLevels"));
+		Assert.Same(Get<MainManueController>("MainMenu"), MainManueController.share);
 	}
 
 	[Fact]

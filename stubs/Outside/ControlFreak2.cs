@@ -7,6 +7,6 @@ namespace ControlFreak2
 	public static class CF2Input
 	{
 		public static bool GetButtonDown(string buttonName) { return Engine.Pressed.Contains(buttonName); }
-		public static bool GetKey(KeyCode key) { return Engine.Pressed.Contains(key.ToString()); }
+		public static bool GetKeyDown(KeyCode key) { return Engine.Pressed.Contains(key.ToString()); }
 	}
 }

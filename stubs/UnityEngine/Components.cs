@@ -142,6 +142,8 @@ namespace UnityEngine.AI
 			return true;
 		}
 
+		public void ResetPath() { moving = false; }
+
 		void Update()
 		{
 			if (!moving) return;
