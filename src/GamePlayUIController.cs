@@ -41,7 +41,7 @@ public class GamePlayUIController : MonoBehaviour
         {
             Time.timeScale = 1;
         }
-        LevelNumber = (PlayerPrefs.GetInt("LevelNumber"));
+        LevelNumber = PlayerPrefs.GetInt("LevelNumber");
         _GameManagerScript = (playerPositionHoldar)FindObjectOfType(typeof(playerPositionHoldar));
         _Weaponselector = (weaponselector)FindObjectOfType(typeof(weaponselector));
         _Weaponselector.showAIM(false);
@@ -226,7 +226,7 @@ public class GamePlayUIController : MonoBehaviour
         Debug.Log("-----------------PlayerPrefs.GetInt(EasyLevelUnlock:" + PlayerPrefs.GetInt("EasyLevelUnlock"));
         Debug.Log("-----------------PlayerPrefs.GetInt(LevelNumber:" + PlayerPrefs.GetInt("LevelNumber"));
 
-        if (PlayerPrefs.GetInt("Difficulty") == (int)0)
+        if (PlayerPrefs.GetInt("Difficulty") == 0)
         {
             if (PlayerPrefs.GetInt("EasyLevelUnlock") <= LevelNumber)
             {
@@ -244,7 +244,7 @@ public class GamePlayUIController : MonoBehaviour
                 }
             }
         }
-        else if (PlayerPrefs.GetInt("Difficulty") == (int)1)
+        else if (PlayerPrefs.GetInt("Difficulty") == 1)
         {
             if (PlayerPrefs.GetInt("MediamLevelUnlock") <= LevelNumber)
             {
@@ -260,7 +260,7 @@ public class GamePlayUIController : MonoBehaviour
                 }
             }
         }
-        else if (PlayerPrefs.GetInt("Difficulty") == (int)2)
+        else if (PlayerPrefs.GetInt("Difficulty") == 2)
         {
             // Hard has no cap and no further difficulty.
             if (PlayerPrefs.GetInt("HardLevelUnlock") <= LevelNumber)
