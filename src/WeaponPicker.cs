@@ -24,9 +24,9 @@ public class WeaponPicker : MonoBehaviour
     /// Only the player counts. The pickup works only once EnemiesLeft is 0. Otherwise enemies are
     /// alerted and a warning shows.
     /// </summary>
-    void OnTriggerEnter(Collider weapon)
+    void OnTriggerEnter(Collider col)
     {
-        if (weapon.gameObject.tag == "Player" && EnemyCounter._instance.EnemiesLeft == 0)
+        if (col.gameObject.tag == "Player" && EnemyCounter._instance.EnemiesLeft == 0)
         {
             if (!PlayOnce)
             {
@@ -79,7 +79,7 @@ public class WeaponPicker : MonoBehaviour
             }
             
         }
-        else if (weapon.gameObject.tag == "Player" && EnemyCounter._instance.EnemiesLeft != 0)
+        else if (col.gameObject.tag == "Player" && EnemyCounter._instance.EnemiesLeft != 0)
         {
 
             StartCoroutine(GameplayNotificationHostage());
@@ -92,10 +92,10 @@ public class WeaponPicker : MonoBehaviour
 
     IEnumerator GameplayNotificationHostage()
     {
-        foreach (AI anim in _NPCRegistry.Npcs)
+        foreach (AI ai in _NPCRegistry.Npcs)
         {
             // Nothing here resets huntPlayer, so enemies keep hunting after the warning hides.
-            anim.huntPlayer = true;
+            ai.huntPlayer = true;
         }
         
         audiobzr.clip = buzzerClip;
