@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class GameJobTests : GameTest
+public class GameTests : GameTest
 {
 	static EnemyCounter Counter { get { return Get<EnemyCounter>("EnemyCounter"); } }
 

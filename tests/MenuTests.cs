@@ -31,10 +31,7 @@ public class MenuTests : GameTest
 		Assert.False(Active("SettingPanel"));
 		Assert.True(Active("StartPanel"));
 	}
-}
 
-public class MenuJobTests : GameTest
-{
 	[Fact]
 	public void SplashPassesOnToTheMenuAndTheAdManagerLoadsItsInterstitial()
 	{
