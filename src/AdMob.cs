@@ -41,10 +41,8 @@ public class AdMob {
 		// Called when the ad click caused the user to leave the application.
 		this.bannerView.OnAdLeavingApplication += this.HandleAdLeftApplication;
 
-        AdRequest request;
-
 		// Create an ad request.
-		request = createAdRequest();
+		AdRequest request = createAdRequest();
 
 		// Load the banner with the request.
 		this.bannerView.LoadAd(request);
@@ -70,10 +68,8 @@ public class AdMob {
         // Called when the ad click caused the user to leave the application.
         this.interstitial.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
 
-        AdRequest request;
-
         // Create an ad request.
-        request = createAdRequest();
+        AdRequest request = createAdRequest();
 
         // Load the interstitial with the request.
         this.interstitial.LoadAd(request);
