@@ -27,11 +27,9 @@ public class InnerMap : MonoBehaviour {
 
 		InnerMapRect.GetLocalCorners(corners);
 
-		float radius;
-
 		// Corner 0 is bottom-left. With the pivot centred, the radius is the smaller half-extent,
 		// so a 200×100 rect gives corners[0] = (-100,-50) and a radius of 50.
-		radius = ( Mathf.Abs(corners[0].x) ) < ( Mathf.Abs(corners[0].y) ) ? Mathf.Abs(corners[0].x) : Mathf.Abs(corners[0].y);
+		float radius = Mathf.Abs(corners[0].x) < Mathf.Abs(corners[0].y) ? Mathf.Abs(corners[0].x) : Mathf.Abs(corners[0].y);
 
 		return radius;
 
