@@ -27,8 +27,7 @@ public class SettingController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		GameObject G = GameObject.FindGameObjectWithTag("BGMusic") ;
-		BGMusic = G.GetComponent<AudioSource> () ;
+		BGMusic = GameObject.FindGameObjectWithTag("BGMusic").GetComponent<AudioSource> () ;
 
 		BGMusic.playOnAwake= true;
 		BGMusic.loop = true ;
