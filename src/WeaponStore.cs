@@ -218,11 +218,11 @@ public class WeaponStore : MonoBehaviour {
   for (int i = 0; i < AllWeapons.Length; i++)
   {
    // Stored values other than 0 or 1 leave Locked as serialized.
-   if (PlayerPrefs.GetInt("Weapon_"+(i)) == 0)
+   if (PlayerPrefs.GetInt("Weapon_"+i) == 0)
    {
     AllWeapons[i].Locked = true;
    }
-   else if (PlayerPrefs.GetInt("Weapon_"+(i)) == 1)
+   else if (PlayerPrefs.GetInt("Weapon_"+i) == 1)
    {
     AllWeapons[i].Locked = false;
    }
