@@ -22,12 +22,12 @@ public class RuntimeNotification : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts S on the shared notification panel and hides that panel after five seconds.
+    /// Puts the notification on the shared notification panel and hides that panel after five seconds.
     /// </summary>
-    IEnumerator GameplayNotificationTankAmmo(string S)
+    IEnumerator GameplayNotificationTankAmmo(string Notification)
     {
         GamePlayNotificationController._instace.ShowRunTimeNotification(); 
-        GamePlayNotificationController._instace._notificationText.text = S;
+        GamePlayNotificationController._instace._notificationText.text = Notification;
         yield return new WaitForSeconds(5f);
         GamePlayNotificationController._instace.HideGamePlayNotification();
     }
