@@ -22,7 +22,7 @@ public class RuntimeNotification : MonoBehaviour
     }
 
     /// <summary>
-    /// Puts the notification on the shared notification panel and hides that panel after five seconds.
+    /// Puts the notification on the shared panel and hides that panel after five seconds.
     /// </summary>
     IEnumerator GameplayNotificationTankAmmo(string Notification)
     {
